@@ -37,8 +37,8 @@ namespace OftaCon
 		public static string ConnectionString = "";
 		public static string ConnectionStringAttach = "";
 
-		public static string sHttpDB = "http://app.clinic.example";
-		public static string sHttpIMG = "https://clinic.example";
+		public static string sHttpDB = System.Configuration.ConfigurationManager.AppSettings["sHttpDB"];
+		public static string sHttpIMG = System.Configuration.ConfigurationManager.AppSettings["sHttpIMG"];
 
 		private int iIntervalo = 32;
 		private int iIntervaloMenuInicio = 3;
@@ -738,7 +738,6 @@ namespace OftaCon
 						FirebirdSql.Data.FirebirdClient.FbCommand Grabar3 = new FirebirdSql.Data.FirebirdClient.FbCommand("insert into kchisdat (CdCliente,CDDATOS,CDREGISTRO,FECHA,HORA) values (@CDCLIENTE,22,@CDREGISTRO,current_date,current_time)", fConnection);
 						Grabar3.Parameters.Add("@CDCLIENTE", iActPaciente);
 						Grabar3.Parameters.Add("@CDREGISTRO", iContador);
-						Grabar3.Parameters.Add(pARCHIVO);
 						Grabar3.ExecuteNonQuery();
 					}
 
@@ -791,7 +790,6 @@ namespace OftaCon
 						FirebirdSql.Data.FirebirdClient.FbCommand Grabar3 = new FirebirdSql.Data.FirebirdClient.FbCommand("insert into kchisdat (CdCliente,CDDATOS,CDREGISTRO,FECHA,HORA) values (@CDCLIENTE,22,@CDREGISTRO,current_date,current_time)", fConnection);
 						Grabar3.Parameters.Add("@CDCLIENTE", iActPaciente);
 						Grabar3.Parameters.Add("@CDREGISTRO", iContador);
-						Grabar3.Parameters.Add(pARCHIVO);
 						Grabar3.ExecuteNonQuery();
 					}
 
@@ -999,7 +997,7 @@ namespace OftaCon
 						iCdDoctor = Convert.ToInt32(words[2]);
 						iActPaciente = Convert.ToInt32(words[3]);
 
-						if (iCdHistCli > 0)
+						if (iActPaciente > 0)
 						{
 							string sArchivo = Application.StartupPath + "\\oftalhdmi.txt";
 
@@ -1317,7 +1315,7 @@ namespace OftaCon
 
 		private void AbreArchivoAttach()
 		{
-			FirebirdSql.Data.FirebirdClient.FbConnection fConnection = new FirebirdSql.Data.FirebirdClient.FbConnection(ConnectionStringAttach);
+			FirebirdSql.Data.FirebirdClient.FbConnection fConnection = new FirebirdSql.Data.FirebirdClient.FbConnection("User ID=sysdba;Password=" + sPassDB + ";Database=" + sServerDB + ":" + sBaseCliente + ";DataSource=rds.clinic.example;Charset=NONE;");
 			fConnection.Open();
 			FirebirdSql.Data.FirebirdClient.FbTransaction myTrans = fConnection.BeginTransaction();
 
@@ -1831,7 +1829,7 @@ namespace OftaCon
 				myRegistry.Write("RUTALOCAL", sRutaLocal);
 			}
 
-			if (sCodLocal != "")
+			if (!string.IsNullOrEmpty(sCodLocal))
 			{
 				this.SetupWatcher_pdf();
 				this.SetupWatcher_txt();
@@ -1858,7 +1856,7 @@ namespace OftaCon
 		{
 			string sConnection = "YOUR_DB_PASSWORD";
 
-			FirebirdSql.Data.FirebirdClient.FbConnection fConnection = new FirebirdSql.Data.FirebirdClient.FbConnection("User ID=sysdba;Password=" + sConnection + ";Database=users.clinic.example:c:\\belderix\\usuarios.fb;DataSource=users.clinic.example;Charset=NONE;");
+			FirebirdSql.Data.FirebirdClient.FbConnection fConnection = new FirebirdSql.Data.FirebirdClient.FbConnection("User ID=sysdba;Password=" + sConnection + ";Database=" + System.Configuration.ConfigurationManager.AppSettings["BaseUsuarios"] + ";DataSource=users.clinic.example;Charset=NONE;");
 			sLicense = sLicense.Trim();
 			try
 			{
@@ -1998,7 +1996,7 @@ namespace OftaCon
 		{
 			string sConnection = "YOUR_DB_PASSWORD";
 
-			FirebirdSql.Data.FirebirdClient.FbConnection fConnection = new FirebirdSql.Data.FirebirdClient.FbConnection("User ID=sysdba;Password=" + sConnection + ";Database=users.clinic.example:c:\\belderix\\usuarios.fb;DataSource=users.clinic.example;Charset=NONE;");
+			FirebirdSql.Data.FirebirdClient.FbConnection fConnection = new FirebirdSql.Data.FirebirdClient.FbConnection("User ID=sysdba;Password=" + sConnection + ";Database=" + System.Configuration.ConfigurationManager.AppSettings["BaseUsuarios"] + ";DataSource=users.clinic.example;Charset=NONE;");
 			try
 			{
 				fConnection.Open();

@@ -1,0 +1,166 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using FirebirdSql.Data.FirebirdClient;
+using Microsoft.Win32;
+using OftaCon;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace OftaCon.Tests
+{
+	// The program started as Program starts it, on its own thread, with fresh test databases,
+	// its folders in /tmp/oftacon-tests/run and its registry key cleared (HOME and TMPDIR: test.runsettings).
+	public class Programa : IDisposable
+	{
+		public const string Datos = "/var/lib/firebird/3.0/data/";
+		public const string Raiz = "/tmp/oftacon-tests/";
+		public static readonly string Usuarios = Datos + "prueba_usuarios.fdb";
+		public static readonly string Cliente1 = Datos + "prueba_cliente1.fdb";
+		public static readonly string Cliente2 = Datos + "prueba_cliente2.fdb";
+		public static readonly string ImageLink = Raiz + "imagenet/ImageNet.exe";
+		public static readonly string Temp = Path.GetTempPath();
+		public static readonly string Ordenes = Raiz + "run/C:\\belderix/";
+		public static readonly string RutaLocal = Raiz + "run/c:\\pdf/";
+		private Thread hilo;
+		private int iOrden;
+
+		public Programa()
+		{
+			foreach (string sCarpeta in new[] { Temp, Ordenes, RutaLocal, Path.GetDirectoryName(ImageLink) })
+			{
+				Directory.CreateDirectory(sCarpeta);
+			}
+			Environment.CurrentDirectory = Raiz + "run";
+			string sDb = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../db"));
+			DatosDemo.Crea(Datos, sDb, ImageLink, "prueba_");
+			Registry.CurrentUser.DeleteSubKeyTree("Software\\OftaCon", false);
+			typeof(frmMain).GetField("iEscritorio").SetValue(null, 1);
+			typeof(frmMain).GetField("blCambioCon").SetValue(null, false);
+		}
+
+		public frmMain Form
+		{
+			get { return Application.OpenForms.OfType<frmMain>().FirstOrDefault(); }
+		}
+
+		public bool Terminado
+		{
+			get { return !hilo.IsAlive; }
+		}
+
+		public static void Registro(string sNombre, string sValor)
+		{
+			Registry.CurrentUser.CreateSubKey("Software\\OftaCon").SetValue(sNombre, sValor);
+		}
+
+		public static string Registro(string sNombre)
+		{
+			return (string)Registry.CurrentUser.CreateSubKey("Software\\OftaCon").GetValue(sNombre);
+		}
+
+		public void Arranca(bool blConectado = true)
+		{
+			hilo = new Thread(() => typeof(frmMain).Assembly.EntryPoint.Invoke(null, null));
+			hilo.SetApartmentState(ApartmentState.STA);
+			hilo.Start();
+			Espera(() => Form != null && Form.IsHandleCreated);
+			if (blConectado)
+			{
+				Espera(() => Campo<FileSystemWatcher>("watcher_txt") != null && Campo<FileSystemWatcher>("watcher_txt").EnableRaisingEvents);
+			}
+		}
+
+		public T Campo<T>(string sNombre)
+		{
+			return (T)typeof(frmMain).GetField(sNombre, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);
+		}
+
+		public T EnForm<T>(Func<T> accion)
+		{
+			return (T)Form.Invoke(accion);
+		}
+
+		public static void Espera(Func<bool> condicion, int iSegundos = 20)
+		{
+			Stopwatch reloj = Stopwatch.StartNew();
+			while (!condicion())
+			{
+				Assert.True(reloj.Elapsed.TotalSeconds < iSegundos, "tiempo agotado");
+				Thread.Sleep(100);
+			}
+		}
+
+		// A command file as the remote session drops it into C:\belderix.
+		public void Orden(string sContenido)
+		{
+			File.WriteAllText(Ordenes + "orden" + (++iOrden) + ".txt", sContenido);
+		}
+
+		// Answers the open file dialog the way a user does: the full path typed, then Return.
+		public static void Responde(string sArchivo)
+		{
+			Espera(() => Application.OpenForms.Cast<Form>().Any(f => f is frmMain == false && f.Visible && f.Text == "Open"));
+			Thread.Sleep(500);
+			Xdotool("type " + sArchivo);
+			Xdotool("key Return");
+		}
+
+		public static void Xdotool(string sArgumentos)
+		{
+			Process.Start(new ProcessStartInfo("xdotool", sArgumentos) { UseShellExecute = false }).WaitForExit();
+		}
+
+		// Closes the message boxes the program shows (the desktop here refuses to open documents).
+		public static void CierraMensajes()
+		{
+			foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+			{
+				f.Invoke(new MethodInvoker(f.Close));
+			}
+		}
+
+		public static string Mensaje()
+		{
+			Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
+			return f == null ? null : (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+		}
+
+		public static object Valor(string sBase, string sSql, params object[] valores)
+		{
+			using (FbConnection fConnection = new FbConnection(DatosDemo.Conexion(sBase)))
+			{
+				fConnection.Open();
+				FbCommand comando = new FbCommand(sSql, fConnection);
+				for (int i = 0; i < valores.Length; i++)
+				{
+					comando.Parameters.Add("@p" + i, valores[i]);
+				}
+				return comando.ExecuteScalar();
+			}
+		}
+
+		public void Dispose()
+		{
+			if (hilo != null && hilo.IsAlive)
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is frmMain)).ToList())
+				{
+					f.Invoke(new MethodInvoker(f.Close));
+				}
+				if (Form != null)
+				{
+					typeof(frmMain).GetField("blSalgo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Form, true);
+					Form.Invoke(new MethodInvoker(Application.Exit));
+				}
+				hilo.Join(10000);
+			}
+			FbConnection.ClearAllPools();
+		}
+	}
+}
