@@ -3,7 +3,7 @@
 # where there is no display, Xvfb with openbox (frmEquipo needs a window manager to open).
 pkill -x fbguard || true
 pkill -x firebird || true
-sleep 1
+while pgrep -x firebird > /dev/null; do sleep 0.5; done
 printf "create or alter user SYSDBA password 'YOUR_DB_PASSWORD';\ncommit;\n" > /tmp/oftacon-sysdba.sql
 isql-fb -user SYSDBA -i /tmp/oftacon-sysdba.sql security.db
 /usr/sbin/fbguard -daemon -forever

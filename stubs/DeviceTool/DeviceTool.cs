@@ -10,7 +10,7 @@ static class DeviceTool
 {
 	static void Main(string[] args)
 	{
-		string sExe = Assembly.GetEntryAssembly().Location;
+		string sExe = Assembly.GetEntryAssembly().Location.Replace('\\', '/');
 		File.AppendAllText(Path.Combine(Path.GetDirectoryName(sExe), "DeviceTool.log"),
 			Path.GetFileName(sExe) + " " + string.Join(" ", args) + Environment.NewLine);
 	}

@@ -29,6 +29,7 @@ namespace OftaCon.Tests
 		public static readonly string RutaLocal = Raiz + "run/c:\\pdf/";
 		private Thread hilo;
 		private int iOrden;
+		private frmMain principal;
 
 		public Programa()
 		{
@@ -38,6 +39,13 @@ namespace OftaCon.Tests
 			}
 			Environment.CurrentDirectory = Raiz + "run";
 			string sDb = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../db"));
+			// Connections the previous test's program left open (NuevoDoc never closes its own) end here.
+			FbConnection.ClearAllPools();
+			foreach (string sBase in new[] { Usuarios, Cliente1, Cliente2 }.Where(File.Exists))
+			{
+				Valor(sBase, "delete from MON$ATTACHMENTS where MON$ATTACHMENT_ID <> current_connection");
+			}
+			FbConnection.ClearAllPools();
 			DatosDemo.Crea(Datos, sDb, ImageLink, "prueba_");
 			Registry.CurrentUser.DeleteSubKeyTree("Software\\OftaCon", false);
 			typeof(frmMain).GetField("iEscritorio").SetValue(null, 1);
@@ -46,7 +54,7 @@ namespace OftaCon.Tests
 
 		public frmMain Form
 		{
-			get { return Application.OpenForms.OfType<frmMain>().FirstOrDefault(); }
+			get { return principal; }
 		}
 
 		public bool Terminado
@@ -56,7 +64,10 @@ namespace OftaCon.Tests
 
 		public static void Registro(string sNombre, string sValor)
 		{
-			Registry.CurrentUser.CreateSubKey("Software\\OftaCon").SetValue(sNombre, sValor);
+			using (RegistryKey rk = Registry.CurrentUser.CreateSubKey("Software\\OftaCon"))
+			{
+				rk.SetValue(sNombre, sValor);
+			}
 		}
 
 		public static string Registro(string sNombre)
@@ -66,10 +77,11 @@ namespace OftaCon.Tests
 
 		public void Arranca(bool blConectado = true)
 		{
+			frmMain[] antes = Application.OpenForms.OfType<frmMain>().ToArray();
 			hilo = new Thread(() => typeof(frmMain).Assembly.EntryPoint.Invoke(null, null));
 			hilo.SetApartmentState(ApartmentState.STA);
 			hilo.Start();
-			Espera(() => Form != null && Form.IsHandleCreated);
+			Espera(() => (principal = Application.OpenForms.OfType<frmMain>().FirstOrDefault(f => !antes.Contains(f))) != null && principal.IsHandleCreated);
 			if (blConectado)
 			{
 				Espera(() => Campo<FileSystemWatcher>("watcher_txt") != null && Campo<FileSystemWatcher>("watcher_txt").EnableRaisingEvents);
@@ -105,10 +117,19 @@ namespace OftaCon.Tests
 		// Answers the open file dialog the way a user does: the full path typed, then Return.
 		public static void Responde(string sArchivo)
 		{
-			Espera(() => Application.OpenForms.Cast<Form>().Any(f => f is frmMain == false && f.Visible && f.Text == "Open"));
+			Espera(() => Dialogo());
 			Thread.Sleep(500);
+			Xdotool("search --sync --onlyvisible --name ^Open$ windowactivate --sync");
+			Xdotool("key End");
+			Xdotool("key --repeat 60 BackSpace");
 			Xdotool("type " + sArchivo);
 			Xdotool("key Return");
+			Espera(() => !Dialogo());
+		}
+
+		static bool Dialogo()
+		{
+			return Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "DialogForm" && f.Visible);
 		}
 
 		public static void Xdotool(string sArgumentos)
@@ -147,6 +168,14 @@ namespace OftaCon.Tests
 
 		public void Dispose()
 		{
+			// The program's process would end here: its watchers must not take the next test's files.
+			foreach (FieldInfo watcher in typeof(frmMain).GetFields().Where(c => c.FieldType == typeof(FileSystemWatcher)))
+			{
+				if (principal != null && watcher.GetValue(principal) != null)
+				{
+					((FileSystemWatcher)watcher.GetValue(principal)).EnableRaisingEvents = false;
+				}
+			}
 			if (hilo != null && hilo.IsAlive)
 			{
 				foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is frmMain)).ToList())
