@@ -17,11 +17,11 @@ namespace OftaCon.Tests
 		}
 
 		// An order that needs a file: dropped, then the dialog answered with a file made here.
-		static void Importa(Programa programa, string sOrden, string sArchivo)
+		static void Importa(Programa programa, string sOrden, string sDialogo, string sArchivo)
 		{
 			File.WriteAllText(Programa.Raiz + sArchivo, sArchivo);
 			programa.Orden(sOrden);
-			Programa.Responde(Programa.Raiz + sArchivo);
+			programa.Responde(sDialogo, Programa.Raiz + sArchivo);
 		}
 
 		static void EsperaValor(string sBase, object esperado, string sSql, params object[] valores)
@@ -35,7 +35,6 @@ namespace OftaCon.Tests
 			string sRuta = Programa.Temp + sFichero;
 			programa.Orden(sOrden);
 			Programa.Espera(() => File.Exists(sRuta) && File.ReadAllText(sRuta) == sContenido);
-			Programa.Espera(() => Programa.Mensaje() != null, 5);
 			Programa.CierraMensajes();
 		}
 
@@ -48,28 +47,28 @@ namespace OftaCon.Tests
 				programa.Arranca();
 				string c = Programa.Cliente1;
 
-				Importa(programa, "1_IMPORTAIMAGEN_7", "retina.jpg");
+				Importa(programa, "1_IMPORTAIMAGEN_7", "openFileDialog1", "retina.jpg");
 				EsperaValor(c, Bytes("retina.jpg"), "select IMAGEN from ALMIMAG where CDCLIENTE = @p0 and CDDOCTOR = @p1", 1, 7);
 
-				Importa(programa, "1_IMPORTAIMAGENCARA", "cara.jpg");
+				Importa(programa, "1_IMPORTAIMAGENCARA", "openFileDialog1", "cara.jpg");
 				EsperaValor(c, Bytes("cara.jpg"), "select FOTO from ALMCLIEN where CDCLIENTE = @p0", 1);
 
-				Importa(programa, "1_IMPORTAPDF_4", "informe.pdf");
+				Importa(programa, "1_IMPORTAPDF_4", "openFileDialog2", "informe.pdf");
 				EsperaValor(c, Bytes("informe.pdf"), "select DOCUMENTO from DOCUPACI where CDCLIENTE = @p0 and CDTIPOPLAN = @p1", 1, 4);
 				EsperaValor(c, 1L, "select count(*) from KCHISDAT k join DOCUPACI d on d.CDDOCUPACI = k.CDREGISTRO where d.CDTIPOPLAN = @p0 and k.CDDATOS = @p1", 4, 22);
 
-				Importa(programa, "1_IMPORTAWORD_5", "carta.docx");
+				Importa(programa, "1_IMPORTAWORD_5", "openFileDialog3", "carta.docx");
 				EsperaValor(c, Bytes("carta.docx"), "select DOCUMENTO from DOCUPACI where CDCLIENTE = @p0 and CDTIPOPLAN = @p1", 1, 5);
 				EsperaValor(c, 1L, "select count(*) from KCHISDAT k join DOCUPACI d on d.CDDOCUPACI = k.CDREGISTRO where d.CDTIPOPLAN = @p0 and k.CDDATOS = @p1", 5, 22);
 
-				Importa(programa, "1_IMPORTAWORDDOC_1", "plantilla.docx");
+				Importa(programa, "1_IMPORTAWORDDOC_1", "openFileDialog3", "plantilla.docx");
 				EsperaValor(c, Bytes("plantilla.docx"), "select DOCUMENTO from DOCUMENTOS where CDDOCUMENTO = @p0", 1);
 
-				Importa(programa, "1_IMPORTAXMLRECETA_1", "receta.xml");
+				Importa(programa, "1_IMPORTAXMLRECETA_1", "openFileDialog3", "receta.xml");
 				EsperaValor(c, Bytes("receta.xml"), "select FILEXML from ELOTE where CDLOTE = @p0", 1);
 				Assert.Equal(Programa.Raiz + "receta.xml", Programa.Valor(c, "select NOMBREFILE from ELOTE where CDLOTE = @p0", 1));
 
-				Importa(programa, "1_ARCHIVOGLOBAL_1_900_0", "global.pdf");
+				Importa(programa, "1_ARCHIVOGLOBAL_1_900_0", "openFileDialog2", "global.pdf");
 				EsperaValor(c, Bytes("global.pdf"), "select DOCUMENTO from DOCUPACI where CDDOCUPACI = @p0 and NOMBREFICHERO = @p1", 900, "global.pdf");
 				Assert.False(programa.Terminado);
 			}
@@ -91,7 +90,7 @@ namespace OftaCon.Tests
 				Abre(programa, "1_ABREARCHIVOATTACH_60", "adjunto.txt", "adjunto");
 				Abre(programa, "1_ABREIMAGEN_" + iImagen, "retina.jpg", "imagen");
 
-				File.WriteAllText(Programa.Ordenes + "boe_2024.txt", "boletin");
+				programa.Orden("boletin", "boe_2024.txt");
 				Programa.Espera(() => File.Exists(Programa.Temp + "boe_2024.txt") && !File.Exists(Programa.Ordenes + "boe_2024.txt"));
 				Assert.Equal("boletin", File.ReadAllText(Programa.Temp + "boe_2024.txt"));
 			}
@@ -163,7 +162,7 @@ namespace OftaCon.Tests
 		[Fact]
 		public void Bye_TerminaElPrograma()
 		{
-			using (new Programa())
+			using (Programa programa = new Programa())
 			{
 				Programa.Registro("CODIGO", "1001");
 				string sPrograma = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OftaCon.exe");
@@ -174,7 +173,7 @@ namespace OftaCon.Tests
 					Programa.Espera(() => Programa.Valor(Programa.Usuarios, "select count(*) from DESCARGAUSU").Equals(1L));
 					for (int i = 0; i < 10 && !proceso.WaitForExit(2000); i++)
 					{
-						File.WriteAllText(Programa.Ordenes + "bye" + i + ".txt", "1_BYE");
+						programa.Orden("1_BYE");
 					}
 					bool blTerminado = proceso.HasExited;
 					if (!blTerminado)

@@ -28,7 +28,7 @@ namespace OftaCon.Tests
 		public static readonly string Ordenes = Raiz + "run/C:\\belderix/";
 		public static readonly string RutaLocal = Raiz + "run/c:\\pdf/";
 		private Thread hilo;
-		private int iOrden;
+		private static int iOrden;
 		private frmMain principal;
 
 		public Programa()
@@ -38,6 +38,10 @@ namespace OftaCon.Tests
 				Directory.CreateDirectory(sCarpeta);
 			}
 			Environment.CurrentDirectory = Raiz + "run";
+			foreach (string sResto in Directory.GetFiles(Ordenes))
+			{
+				File.Delete(sResto);
+			}
 			string sDb = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../db"));
 			// Connections the previous test's program left open (NuevoDoc never closes its own) end here.
 			FbConnection.ClearAllPools();
@@ -103,43 +107,44 @@ namespace OftaCon.Tests
 			Stopwatch reloj = Stopwatch.StartNew();
 			while (!condicion())
 			{
-				Assert.True(reloj.Elapsed.TotalSeconds < iSegundos, "tiempo agotado");
+				Assert.True(reloj.Elapsed.TotalSeconds < iSegundos, "tiempo agotado; sin procesar: " + string.Join(",", Directory.GetFiles(Ordenes))
+					+ "; ventanas: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
 				Thread.Sleep(100);
 			}
 		}
 
-		// A command file as the remote session drops it into C:\belderix.
-		public void Orden(string sContenido)
+		// A command file as the remote session drops it into C:\belderix: whole, at once.
+		public void Orden(string sContenido, string sNombre = null)
 		{
-			File.WriteAllText(Ordenes + "orden" + (++iOrden) + ".txt", sContenido);
+			string sEscrito = Raiz + "orden.tmp";
+			File.WriteAllText(sEscrito, sContenido);
+			File.Move(sEscrito, Ordenes + (sNombre ?? "orden" + DateTime.Now.Ticks + (++iOrden) + ".txt"));
 		}
 
-		// Answers the open file dialog the way a user does: the full path typed, then Return.
-		public static void Responde(string sArchivo)
+		// Answers the program's open file dialog: the file's full path in its name box, then its Open button.
+		public void Responde(string sDialogo, string sArchivo)
 		{
-			Espera(() => Dialogo());
-			Thread.Sleep(500);
-			Xdotool("search --sync --onlyvisible --name ^Open$ windowactivate --sync");
-			Xdotool("key End");
-			Xdotool("key --repeat 60 BackSpace");
-			Xdotool("type " + sArchivo);
-			Xdotool("key Return");
-			Espera(() => !Dialogo());
+			FileDialog dialogo = Campo<FileDialog>(sDialogo);
+			Form form = Interno<Form>(dialogo, "form");
+			Espera(() => form.Visible);
+			Thread.Sleep(1500);
+			form.Invoke(new MethodInvoker(() =>
+			{
+				Interno<ComboBox>(dialogo, "fileNameComboBox").Text = sArchivo;
+				Interno<Button>(dialogo, "openSaveButton").PerformClick();
+			}));
+			Espera(() => !form.Visible);
 		}
 
-		static bool Dialogo()
+		static T Interno<T>(FileDialog dialogo, string sNombre)
 		{
-			return Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "DialogForm" && f.Visible);
+			return (T)typeof(FileDialog).GetField(sNombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialogo);
 		}
 
-		public static void Xdotool(string sArgumentos)
-		{
-			Process.Start(new ProcessStartInfo("xdotool", sArgumentos) { UseShellExecute = false }).WaitForExit();
-		}
-
-		// Closes the message boxes the program shows (the desktop here refuses to open documents).
+		// Closes the message box the program shows (the desktop here refuses to open documents).
 		public static void CierraMensajes()
 		{
+			Espera(() => Mensaje() != null, 5);
 			foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
 			{
 				f.Invoke(new MethodInvoker(f.Close));
@@ -168,14 +173,6 @@ namespace OftaCon.Tests
 
 		public void Dispose()
 		{
-			// The program's process would end here: its watchers must not take the next test's files.
-			foreach (FieldInfo watcher in typeof(frmMain).GetFields().Where(c => c.FieldType == typeof(FileSystemWatcher)))
-			{
-				if (principal != null && watcher.GetValue(principal) != null)
-				{
-					((FileSystemWatcher)watcher.GetValue(principal)).EnableRaisingEvents = false;
-				}
-			}
 			if (hilo != null && hilo.IsAlive)
 			{
 				foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is frmMain)).ToList())
@@ -185,9 +182,17 @@ namespace OftaCon.Tests
 				if (Form != null)
 				{
 					typeof(frmMain).GetField("blSalgo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Form, true);
-					Form.Invoke(new MethodInvoker(Application.Exit));
+					Form.Invoke(new MethodInvoker(() => { Campo<System.Windows.Forms.Timer>("timer1").Enabled = false; Application.Exit(); }));
 				}
 				hilo.Join(10000);
+			}
+			// The program's process would end here: its watchers (which timer1 enables on every tick) must not take the next test's files.
+			foreach (FieldInfo watcher in typeof(frmMain).GetFields().Where(c => c.FieldType == typeof(FileSystemWatcher)))
+			{
+				if (principal != null && watcher.GetValue(principal) != null)
+				{
+					((FileSystemWatcher)watcher.GetValue(principal)).Dispose();
+				}
 			}
 			FbConnection.ClearAllPools();
 		}
