@@ -192,8 +192,8 @@ namespace OftaCon.Tests
 			{
 				Programa.Registro("CODIGO", "1001");
 				programa.Arranca();
-				File.WriteAllText(Programa.RutaLocal + "receta.pdf", "receta");
-				File.WriteAllText(Programa.RutaLocal + "carta.docx", "carta");
+				Programa.Deja(Programa.RutaLocal + "receta.pdf", "receta");
+				Programa.Deja(Programa.RutaLocal + "carta.docx", "carta");
 				Programa.Espera(() => Directory.GetFiles(Programa.Temp, "*.pdf").Any(f => File.ReadAllText(f) == "receta")
 					&& Directory.GetFiles(Programa.Temp, "*.docx").Any(f => File.ReadAllText(f) == "carta"));
 				Assert.Empty(Directory.GetFiles(Programa.RutaLocal));

@@ -113,12 +113,17 @@ namespace OftaCon.Tests
 			}
 		}
 
-		// A command file as the remote session drops it into C:\belderix: whole, at once.
+		// A command file as the remote session drops it into C:\belderix.
 		public void Orden(string sContenido, string sNombre = null)
 		{
-			string sEscrito = Raiz + "orden.tmp";
-			File.WriteAllText(sEscrito, sContenido);
-			File.Move(sEscrito, Ordenes + (sNombre ?? "orden" + DateTime.Now.Ticks + (++iOrden) + ".txt"));
+			Deja(Ordenes + (sNombre ?? "orden" + DateTime.Now.Ticks + (++iOrden) + ".txt"), sContenido);
+		}
+
+		// A file as the remote session writes it into a watched folder: whole, at once.
+		public static void Deja(string sRuta, string sContenido)
+		{
+			File.WriteAllText(Raiz + "escrito.tmp", sContenido);
+			File.Move(Raiz + "escrito.tmp", sRuta);
 		}
 
 		// Answers the program's open file dialog: the file's full path in its name box, then its Open button.
