@@ -64,7 +64,7 @@ public static class DatosDemo
 		}
 	}
 
-	public static void Ejecuta(string sBase, string sSql, params object[] valores)
+	public static object Ejecuta(string sBase, string sSql, params object[] valores)
 	{
 		using (FbConnection fConnection = new FbConnection(Conexion(sBase)))
 		{
@@ -74,7 +74,7 @@ public static class DatosDemo
 			{
 				comando.Parameters.Add("@p" + i, valores[i]);
 			}
-			comando.ExecuteNonQuery();
+			return comando.ExecuteScalar();
 		}
 	}
 }

@@ -1,9 +1,9 @@
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using AxMSTSCLib;
+using Utility.ModifyRegistry;
 using Xunit;
 
 namespace OftaCon.Tests
@@ -23,11 +23,11 @@ namespace OftaCon.Tests
 				Button btnAceptar = equipo.Controls.OfType<Button>().Single();
 
 				equipo.Invoke(new MethodInvoker(btnAceptar.PerformClick));
-				Assert.Null(Programa.Registro("CODIGO"));
+				Assert.Null(new ModifyRegistry().Read("CODIGO"));
 				Assert.True(equipo.Visible);
 
 				equipo.Invoke(new MethodInvoker(() => { txtCodigo.Text = "1001"; btnAceptar.PerformClick(); }));
-				Assert.Equal("1001", Programa.Registro("CODIGO"));
+				Assert.Equal("1001", new ModifyRegistry().Read("CODIGO"));
 				Programa.Espera(() => programa.Form.Text == "BeldeRix - Clinica Demo");
 			}
 		}
@@ -37,7 +37,7 @@ namespace OftaCon.Tests
 		{
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
+				new ModifyRegistry().Write("CODIGO", "1001");
 				programa.Arranca();
 				AxMsTscAxNotSafeForScripting rdp = programa.Campo<AxMsTscAxNotSafeForScripting>("rdp");
 				AxMsTscAxNotSafeForScripting rdp1 = programa.Campo<AxMsTscAxNotSafeForScripting>("rdp1");
@@ -59,20 +59,20 @@ namespace OftaCon.Tests
 			File.Delete(sFichero);
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
+				new ModifyRegistry().Write("CODIGO", "1001");
 				programa.Arranca();
-				Programa.Espera(() => Programa.Valor(Programa.Usuarios, "select count(*) from DESCARGAUSU where LICENSE = @p0 and CDDESCARGA = @p1", "1001", 1).Equals(1L));
+				Programa.Espera(() => DatosDemo.Ejecuta(Programa.Usuarios, "select count(*) from DESCARGAUSU where LICENSE = @p0 and CDDESCARGA = @p1", "1001", 1).Equals(1L));
 				Assert.Equal("Archivo auxiliar del centro", File.ReadAllText(sFichero));
 			}
 			File.Delete(sFichero);
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
-				Programa.Valor(Programa.Usuarios, "insert into DESCARGAUSU (LICENSE,CDDESCARGA) values (@p0,@p1)", "1001", 1);
+				new ModifyRegistry().Write("CODIGO", "1001");
+				DatosDemo.Ejecuta(Programa.Usuarios, "insert into DESCARGAUSU (LICENSE,CDDESCARGA) values (@p0,@p1)", "1001", 1);
 				programa.Arranca();
 				Thread.Sleep(2000);
 				Assert.False(File.Exists(sFichero));
-				Assert.Equal(1L, Programa.Valor(Programa.Usuarios, "select count(*) from DESCARGAUSU"));
+				Assert.Equal(1L, DatosDemo.Ejecuta(Programa.Usuarios, "select count(*) from DESCARGAUSU"));
 			}
 		}
 
@@ -81,7 +81,7 @@ namespace OftaCon.Tests
 		{
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
+				new ModifyRegistry().Write("CODIGO", "1001");
 				programa.Arranca();
 				string sFoto = Programa.Temp + "1.jpg";
 
@@ -102,7 +102,7 @@ namespace OftaCon.Tests
 		{
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
+				new ModifyRegistry().Write("CODIGO", "1001");
 				FirebirdSql.Data.FirebirdClient.FbConnection.ClearAllPools();
 				FirebirdSql.Data.FirebirdClient.FbConnection.DropDatabase(DatosDemo.Conexion(Programa.Usuarios));
 				programa.Arranca(false);

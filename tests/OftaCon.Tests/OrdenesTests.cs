@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Utility.ModifyRegistry;
 using Xunit;
 
 namespace OftaCon.Tests
@@ -26,7 +27,7 @@ namespace OftaCon.Tests
 
 		static void EsperaValor(string sBase, object esperado, string sSql, params object[] valores)
 		{
-			Programa.Espera(() => esperado.Equals(Programa.Valor(sBase, sSql, valores)) || esperado is byte[] && Programa.Valor(sBase, sSql, valores) is byte[] leido && leido.SequenceEqual((byte[])esperado));
+			Programa.Espera(() => esperado.Equals(DatosDemo.Ejecuta(sBase, sSql, valores)) || esperado is byte[] && DatosDemo.Ejecuta(sBase, sSql, valores) is byte[] leido && leido.SequenceEqual((byte[])esperado));
 		}
 
 		// An order that opens a stored document: it reaches the temp folder; the desktop then refuses to open it.
@@ -43,7 +44,7 @@ namespace OftaCon.Tests
 		{
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
+				new ModifyRegistry().Write("CODIGO", "1001");
 				programa.Arranca();
 				string c = Programa.Cliente1;
 
@@ -66,7 +67,7 @@ namespace OftaCon.Tests
 
 				Importa(programa, "1_IMPORTAXMLRECETA_1", "openFileDialog3", "receta.xml");
 				EsperaValor(c, Bytes("receta.xml"), "select FILEXML from ELOTE where CDLOTE = @p0", 1);
-				Assert.Equal(Programa.Raiz + "receta.xml", Programa.Valor(c, "select NOMBREFILE from ELOTE where CDLOTE = @p0", 1));
+				Assert.Equal(Programa.Raiz + "receta.xml", DatosDemo.Ejecuta(c, "select NOMBREFILE from ELOTE where CDLOTE = @p0", 1));
 
 				Importa(programa, "1_ARCHIVOGLOBAL_1_900_0", "openFileDialog2", "global.pdf");
 				EsperaValor(c, Bytes("global.pdf"), "select DOCUMENTO from DOCUPACI where CDDOCUPACI = @p0 and NOMBREFICHERO = @p1", 900, "global.pdf");
@@ -79,11 +80,11 @@ namespace OftaCon.Tests
 		{
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
+				new ModifyRegistry().Write("CODIGO", "1001");
 				string c = Programa.Cliente1;
-				Programa.Valor(c, "insert into DOCUPACI (CDDOCUPACI,CDCLIENTE,DOCUMENTO,NOMBREFICHERO) values (@p0,@p1,@p2,@p3)", 50, 1, Bytes("informe"), "informe.pdf");
-				Programa.Valor(c, "insert into ARCHIVOS (CDARCHIVO,DOCUMENTO,NOMBREFICHERO) values (@p0,@p1,@p2)", 60, Bytes("adjunto"), "adjunto.txt");
-				object iImagen = Programa.Valor(c, "insert into ALMIMAG (CDCLIENTE,IMAGEN,NOMBRE) values (@p0,@p1,@p2) returning CDIMAGEN", 1, Bytes("imagen"), "retina.png");
+				DatosDemo.Ejecuta(c, "insert into DOCUPACI (CDDOCUPACI,CDCLIENTE,DOCUMENTO,NOMBREFICHERO) values (@p0,@p1,@p2,@p3)", 50, 1, Bytes("informe"), "informe.pdf");
+				DatosDemo.Ejecuta(c, "insert into ARCHIVOS (CDARCHIVO,DOCUMENTO,NOMBREFICHERO) values (@p0,@p1,@p2)", 60, Bytes("adjunto"), "adjunto.txt");
+				object iImagen = DatosDemo.Ejecuta(c, "insert into ALMIMAG (CDCLIENTE,IMAGEN,NOMBRE) values (@p0,@p1,@p2) returning CDIMAGEN", 1, Bytes("imagen"), "retina.png");
 				programa.Arranca();
 
 				Abre(programa, "1_ABREARCHIVOPDF_1_50", "informe.pdf", "informe");
@@ -115,7 +116,7 @@ namespace OftaCon.Tests
 					File.Copy(sHerramienta, Programa.ImageLink, true);
 					File.Delete(sLog);
 					File.Delete(sLogImageNet);
-					Programa.Registro("CODIGO", "1001");
+					new ModifyRegistry().Write("CODIGO", "1001");
 					programa.Arranca();
 					Action<string, string> orden = (sOrden, sLinea) =>
 					{
@@ -134,12 +135,12 @@ namespace OftaCon.Tests
 					Assert.Equal(new[] { "1", "DOCUINFORME", "7", "3", "4", "5" }, File.ReadAllLines(Application.StartupPath + "\\wordoft.txt"));
 
 					orden("2_FIRMADOC_consentimiento", "BeldeRix_Wacom.exe consentimiento");
-					Assert.Equal(new[] { "2", "0" }, new[] { Programa.Registro("IACTPACIENTE"), Programa.Registro("REPRESENTANTE") });
+					Assert.Equal(new[] { "2", "0" }, new[] { new ModifyRegistry().Read("IACTPACIENTE"), new ModifyRegistry().Read("REPRESENTANTE") });
 					orden("3_FOTOCARA", "OftaWebCam.exe 3");
-					Assert.Equal("3", Programa.Registro("IACTPACIENTE"));
+					Assert.Equal("3", new ModifyRegistry().Read("IACTPACIENTE"));
 					orden("4_OFTASCAN", "oftalscan.exe 4");
 					orden("5_OFTASCANHA_2", "oftalscan.exe 5");
-					Assert.Equal(new[] { "5", "2" }, new[] { Programa.Registro("IACTPACIENTE"), Programa.Registro("ITIPOIMA") });
+					Assert.Equal(new[] { "5", "2" }, new[] { new ModifyRegistry().Read("IACTPACIENTE"), new ModifyRegistry().Read("ITIPOIMA") });
 
 					programa.Orden("1_IMGLINK");
 					Programa.Espera(() => File.Exists(sLogImageNet) && File.ReadAllLines(sLogImageNet).Contains("ImageNet.exe command.cmd"));
@@ -164,13 +165,13 @@ namespace OftaCon.Tests
 		{
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
+				new ModifyRegistry().Write("CODIGO", "1001");
 				string sPrograma = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OftaCon.exe");
 				File.Copy(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, sPrograma + ".config", true);
 				ProcessStartInfo inicio = new ProcessStartInfo("mono", sPrograma) { UseShellExecute = false, WorkingDirectory = Programa.Raiz + "run" };
 				using (Process proceso = Process.Start(inicio))
 				{
-					Programa.Espera(() => Programa.Valor(Programa.Usuarios, "select count(*) from DESCARGAUSU").Equals(1L));
+					Programa.Espera(() => DatosDemo.Ejecuta(Programa.Usuarios, "select count(*) from DESCARGAUSU").Equals(1L));
 					for (int i = 0; i < 10 && !proceso.WaitForExit(2000); i++)
 					{
 						programa.Orden("1_BYE");
@@ -190,7 +191,7 @@ namespace OftaCon.Tests
 		{
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
+				new ModifyRegistry().Write("CODIGO", "1001");
 				programa.Arranca();
 				Programa.Deja(Programa.RutaLocal + "receta.pdf", "receta");
 				Programa.Deja(Programa.RutaLocal + "carta.docx", "carta");

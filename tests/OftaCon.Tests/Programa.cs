@@ -47,7 +47,7 @@ namespace OftaCon.Tests
 			FbConnection.ClearAllPools();
 			foreach (string sBase in new[] { Usuarios, Cliente1, Cliente2 }.Where(File.Exists))
 			{
-				Valor(sBase, "delete from MON$ATTACHMENTS where MON$ATTACHMENT_ID <> current_connection");
+				DatosDemo.Ejecuta(sBase, "delete from MON$ATTACHMENTS where MON$ATTACHMENT_ID <> current_connection");
 			}
 			FbConnection.ClearAllPools();
 			DatosDemo.Crea(Datos, sDb, ImageLink, "prueba_");
@@ -64,19 +64,6 @@ namespace OftaCon.Tests
 		public bool Terminado
 		{
 			get { return !hilo.IsAlive; }
-		}
-
-		public static void Registro(string sNombre, string sValor)
-		{
-			using (RegistryKey rk = Registry.CurrentUser.CreateSubKey("Software\\OftaCon"))
-			{
-				rk.SetValue(sNombre, sValor);
-			}
-		}
-
-		public static string Registro(string sNombre)
-		{
-			return (string)Registry.CurrentUser.CreateSubKey("Software\\OftaCon").GetValue(sNombre);
 		}
 
 		public void Arranca(bool blConectado = true)
@@ -160,20 +147,6 @@ namespace OftaCon.Tests
 		{
 			Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
 			return f == null ? null : (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-		}
-
-		public static object Valor(string sBase, string sSql, params object[] valores)
-		{
-			using (FbConnection fConnection = new FbConnection(DatosDemo.Conexion(sBase)))
-			{
-				fConnection.Open();
-				FbCommand comando = new FbCommand(sSql, fConnection);
-				for (int i = 0; i < valores.Length; i++)
-				{
-					comando.Parameters.Add("@p" + i, valores[i]);
-				}
-				return comando.ExecuteScalar();
-			}
 		}
 
 		public void Dispose()

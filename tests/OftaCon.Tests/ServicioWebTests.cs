@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AxMSTSCLib;
+using Utility.ModifyRegistry;
 using Xunit;
 
 namespace OftaCon.Tests
@@ -21,7 +22,7 @@ namespace OftaCon.Tests
 		{
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
+				new ModifyRegistry().Write("CODIGO", "1001");
 				programa.Arranca();
 				programa.Orden("1_SERVIDORES_5");
 				ListView listView2 = programa.Campo<ListView>("listView2");
@@ -36,7 +37,7 @@ namespace OftaCon.Tests
 					typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(listView2, new object[] { EventArgs.Empty });
 					return 0;
 				});
-				Assert.Equal("1002", Programa.Registro("CODIGO"));
+				Assert.Equal("1002", new ModifyRegistry().Read("CODIGO"));
 				Assert.False(pnServidores.Visible);
 
 				CierraSesion(programa);
@@ -52,7 +53,7 @@ namespace OftaCon.Tests
 		{
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
+				new ModifyRegistry().Write("CODIGO", "1001");
 				programa.Arranca();
 				CierraSesion(programa);
 				Programa.Espera(() => programa.Terminado);
@@ -66,7 +67,7 @@ namespace OftaCon.Tests
 			File.Delete(sLog);
 			using (Programa programa = new Programa())
 			{
-				Programa.Registro("CODIGO", "1001");
+				new ModifyRegistry().Write("CODIGO", "1001");
 				programa.Arranca();
 				programa.Orden("1_CHANNEL_7_doctora_3_T_F_F");
 				Programa.Espera(() => File.Exists(sLog));
