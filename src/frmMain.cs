@@ -93,6 +93,8 @@ namespace OftaCon
 		private string sEmailAddress = "";
 		private string sSubject = "";
 
+		private object oOrdenes = new object();
+
 		public frmMain()
 		{
 			InitializeComponent();
@@ -332,7 +334,10 @@ namespace OftaCon
 			{
 				if (FileUploadCompleted(e.FullPath))
 				{
-					this.Procesa_txt(e.FullPath);
+					lock (oOrdenes)
+					{
+						this.Procesa_txt(e.FullPath);
+					}
 					break;
 				}
 				else
@@ -446,7 +451,7 @@ namespace OftaCon
 					{
 						string[] splitEscritorio;
 						splitEscritorio = DatosDato.Split('|');
-						if (splitEscritorio.Length > 1)
+						if (splitEscritorio.Length > 2)
 						{
 							if (iCont == 1)
 							{
@@ -690,6 +695,8 @@ namespace OftaCon
 					}
 				}
 			}
+			myTrans.Commit();
+			fConnection.Close();
 
 			return iContador;
 
@@ -971,6 +978,7 @@ namespace OftaCon
 							{
 								File.Delete(sArchivo);
 							}
+							File.WriteAllLines(sArchivo, words);
 
 							EjecutaArchivo(sArchivoOptoType);
 						}
@@ -1096,6 +1104,7 @@ namespace OftaCon
 						Thread importaImagen = new Thread(CallOpenDialog);
 						importaImagen.SetApartmentState(ApartmentState.STA);
 						importaImagen.Start();
+						importaImagen.Join();
 					}
 
 					else if (sOrden.ToUpper() == "ABREARCHIVOATTACH")
@@ -1104,6 +1113,7 @@ namespace OftaCon
 						Thread abreDoc = new Thread(AbreArchivoAttach);
 						abreDoc.SetApartmentState(ApartmentState.STA);
 						abreDoc.Start();
+						abreDoc.Join();
 					}
 
 					else if (sOrden.ToUpper() == "ABREARCHIVOPDF")
@@ -1115,6 +1125,7 @@ namespace OftaCon
 						Thread abrePdf = new Thread(AbreArchivoPdf);
 						abrePdf.SetApartmentState(ApartmentState.STA);
 						abrePdf.Start();
+						abrePdf.Join();
 
 					}
 					else if (sOrden.ToUpper() == "ARCHIVOGLOBAL")
@@ -1126,6 +1137,7 @@ namespace OftaCon
 						Thread importaDocumento = new Thread(CallOpenDialogDocumento);
 						importaDocumento.SetApartmentState(ApartmentState.STA);
 						importaDocumento.Start();
+						importaDocumento.Join();
 
 					}
 
@@ -1140,12 +1152,14 @@ namespace OftaCon
 						Thread servidores = new Thread(Servidores);
 						servidores.SetApartmentState(ApartmentState.STA);
 						servidores.Start();
+						servidores.Join();
 					}
 					else if (sOrden.ToUpper() == "IMPORTAIMAGENCARA")
 					{
 						Thread importaImagen = new Thread(CallOpenDialogCara);
 						importaImagen.SetApartmentState(ApartmentState.STA);
 						importaImagen.Start();
+						importaImagen.Join();
 					}
 					else if (sOrden.ToUpper() == "ENVIAEMAIL")
 					{
@@ -1155,6 +1169,7 @@ namespace OftaCon
 						Thread enviaMailx = new Thread(EnviaEMail);
 						enviaMailx.SetApartmentState(ApartmentState.STA);
 						enviaMailx.Start();
+						enviaMailx.Join();
 					}
 					else if (sOrden.ToUpper() == "IMPORTAPDF")
 					{
@@ -1162,6 +1177,7 @@ namespace OftaCon
 						Thread importaPdf = new Thread(CallOpenDialogPdf);
 						importaPdf.SetApartmentState(ApartmentState.STA);
 						importaPdf.Start();
+						importaPdf.Join();
 					}
 					else if (sOrden.ToUpper() == "IMPORTAWORD")
 					{
@@ -1169,6 +1185,7 @@ namespace OftaCon
 						Thread importaWord = new Thread(CallOpenDialogWord);
 						importaWord.SetApartmentState(ApartmentState.STA);
 						importaWord.Start();
+						importaWord.Join();
 					}
 					else if (sOrden.ToUpper() == "IMPORTAWORDDOC")
 					{
@@ -1176,6 +1193,7 @@ namespace OftaCon
 						Thread importaWordDoc = new Thread(CallOpenDialogWordDoc);
 						importaWordDoc.SetApartmentState(ApartmentState.STA);
 						importaWordDoc.Start();
+						importaWordDoc.Join();
 					}
 					else if (sOrden.ToUpper() == "IMPORTAXMLRECETA")
 					{
@@ -1183,12 +1201,14 @@ namespace OftaCon
 						Thread importaWordDoc = new Thread(CallOpenDialogXMLReceta);
 						importaWordDoc.SetApartmentState(ApartmentState.STA);
 						importaWordDoc.Start();
+						importaWordDoc.Join();
 					}
 					else if (sOrden.ToUpper() == "IMGLINK")
 					{
 						Thread importaImagen = new Thread(LanzaImageNet);
 						importaImagen.SetApartmentState(ApartmentState.STA);
 						importaImagen.Start();
+						importaImagen.Join();
 					}
 					else
 					{
@@ -1599,7 +1619,7 @@ namespace OftaCon
 			}
 			else
 			{
-				if (rdp.Connected.ToString() == "1" && blSalgo == false)
+				if (rdp1.Connected.ToString() == "1" && blSalgo == false)
 				{
 					e.Cancel = true;
 				}
@@ -1640,6 +1660,7 @@ namespace OftaCon
 		private void frmMain_Load(object sender, System.EventArgs e)
 		{
 
+			Directory.CreateDirectory(sRutaLocal);
 			DeleteAll(sRutaLocal);
 
 			File.Delete("c:\\belderix\\belderix.txt");

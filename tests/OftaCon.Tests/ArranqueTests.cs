@@ -38,6 +38,7 @@ namespace OftaCon.Tests
 			using (Programa programa = new Programa())
 			{
 				new ModifyRegistry().Write("CODIGO", "1001");
+				Directory.Delete(Programa.RutaLocal, true);
 				programa.Arranca();
 				AxMsTscAxNotSafeForScripting rdp = programa.Campo<AxMsTscAxNotSafeForScripting>("rdp");
 				AxMsTscAxNotSafeForScripting rdp1 = programa.Campo<AxMsTscAxNotSafeForScripting>("rdp1");

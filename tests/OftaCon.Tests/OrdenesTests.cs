@@ -58,6 +58,15 @@ namespace OftaCon.Tests
 				EsperaValor(c, Bytes("informe.pdf"), "select DOCUMENTO from DOCUPACI where CDCLIENTE = @p0 and CDTIPOPLAN = @p1", 1, 4);
 				EsperaValor(c, 1L, "select count(*) from KCHISDAT k join DOCUPACI d on d.CDDOCUPACI = k.CDREGISTRO where d.CDTIPOPLAN = @p0 and k.CDDATOS = @p1", 4, 22);
 
+				// Another patient's order that arrives while the dialog is open waits for it.
+				File.WriteAllText(Programa.Raiz + "consentimiento.pdf", "consentimiento.pdf");
+				programa.Orden("2_IMPORTAPDF_6");
+				Programa.Espera(() => Directory.GetFiles(Programa.Ordenes).Length == 0);
+				programa.Orden("1_ENVIAMAIL");
+				programa.Responde("openFileDialog2", Programa.Raiz + "consentimiento.pdf");
+				EsperaValor(c, 2, "select CDCLIENTE from DOCUPACI where CDTIPOPLAN = @p0", 6);
+				Programa.Espera(() => Directory.GetFiles(Programa.Ordenes).Length == 0);
+
 				Importa(programa, "1_IMPORTAWORD_5", "openFileDialog3", "carta.docx");
 				EsperaValor(c, Bytes("carta.docx"), "select DOCUMENTO from DOCUPACI where CDCLIENTE = @p0 and CDTIPOPLAN = @p1", 1, 5);
 				EsperaValor(c, 1L, "select count(*) from KCHISDAT k join DOCUPACI d on d.CDDOCUPACI = k.CDREGISTRO where d.CDTIPOPLAN = @p0 and k.CDDATOS = @p1", 5, 22);
@@ -127,6 +136,7 @@ namespace OftaCon.Tests
 					orden("1_OFTALOPTOTYPE_7_1", "oftaloptotype.exe ");
 					Assert.Equal(new[] { "1", "OFTALOPTOTYPE", "7", "1" }, File.ReadAllLines(Application.StartupPath + "\\oftaloptotype.txt"));
 					orden("1_OFTALCAP_7_1", "oftalcap.exe ");
+					Assert.Equal(new[] { "1", "OFTALCAP", "7", "1" }, File.ReadAllLines(Application.StartupPath + "\\oftalcap.txt"));
 					orden("1_SETSTRM_7_1", "oftalstream.exe ");
 					Assert.Equal(new[] { "1", "SETSTRM", "7", "1" }, File.ReadAllLines(Application.StartupPath + "\\oftalstream.txt"));
 					orden("1_OFTALHDMI_7_1", "oftalhdmi.exe ");

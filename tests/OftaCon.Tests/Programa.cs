@@ -43,7 +43,7 @@ namespace OftaCon.Tests
 				File.Delete(sResto);
 			}
 			string sDb = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../db"));
-			// Connections the previous test's program left open (NuevoDoc never closes its own) end here.
+			// Connections the previous test's program left open end here.
 			FbConnection.ClearAllPools();
 			foreach (string sBase in new[] { Usuarios, Cliente1, Cliente2 }.Where(File.Exists))
 			{
