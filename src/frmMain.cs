@@ -972,7 +972,7 @@ namespace OftaCon
 						{
 							string sArchivo = Application.StartupPath + "\\oftalcap.txt";
 
-							string sArchivoOptoType = Application.StartupPath + "\\oftalcap.exe";
+							string sArchivoCap = Application.StartupPath + "\\oftalcap.exe";
 
 							if (File.Exists(sArchivo))
 							{
@@ -980,7 +980,7 @@ namespace OftaCon
 							}
 							File.WriteAllLines(sArchivo, words);
 
-							EjecutaArchivo(sArchivoOptoType);
+							EjecutaArchivo(sArchivoCap);
 						}
 					}
 					else if (sOrden.ToUpper() == "SETSTRM")
@@ -990,7 +990,7 @@ namespace OftaCon
 
 						string sArchivo = Application.StartupPath + "\\oftalstream.txt";
 
-						string sArchivoOptoType = Application.StartupPath + "\\oftalstream.exe";
+						string sArchivoStream = Application.StartupPath + "\\oftalstream.exe";
 
 						if (File.Exists(sArchivo))
 						{
@@ -998,7 +998,7 @@ namespace OftaCon
 						}
 						File.WriteAllLines(sArchivo, words);
 
-						EjecutaArchivo(sArchivoOptoType);
+						EjecutaArchivo(sArchivoStream);
 					}
 					else if (sOrden.ToUpper() == "OFTALHDMI")
 					{
@@ -1009,7 +1009,7 @@ namespace OftaCon
 						{
 							string sArchivo = Application.StartupPath + "\\oftalhdmi.txt";
 
-							string sArchivoOptoType = Application.StartupPath + "\\oftalhdmi.exe";
+							string sArchivoHdmi = Application.StartupPath + "\\oftalhdmi.exe";
 
 							if (File.Exists(sArchivo))
 							{
@@ -1017,7 +1017,7 @@ namespace OftaCon
 							}
 							File.WriteAllLines(sArchivo, words);
 
-							EjecutaArchivo(sArchivoOptoType);
+							EjecutaArchivo(sArchivoHdmi);
 						}
 					}
 					else if (sOrden.ToUpper() == "DOCUINFORME")
@@ -1198,17 +1198,17 @@ namespace OftaCon
 					else if (sOrden.ToUpper() == "IMPORTAXMLRECETA")
 					{
 						iTipoDocum = Convert.ToInt32(words[2]);
-						Thread importaWordDoc = new Thread(CallOpenDialogXMLReceta);
-						importaWordDoc.SetApartmentState(ApartmentState.STA);
-						importaWordDoc.Start();
-						importaWordDoc.Join();
+						Thread importaXmlReceta = new Thread(CallOpenDialogXMLReceta);
+						importaXmlReceta.SetApartmentState(ApartmentState.STA);
+						importaXmlReceta.Start();
+						importaXmlReceta.Join();
 					}
 					else if (sOrden.ToUpper() == "IMGLINK")
 					{
-						Thread importaImagen = new Thread(LanzaImageNet);
-						importaImagen.SetApartmentState(ApartmentState.STA);
-						importaImagen.Start();
-						importaImagen.Join();
+						Thread lanzaImageNet = new Thread(LanzaImageNet);
+						lanzaImageNet.SetApartmentState(ApartmentState.STA);
+						lanzaImageNet.Start();
+						lanzaImageNet.Join();
 					}
 					else
 					{
@@ -1225,8 +1225,8 @@ namespace OftaCon
 							iPac = iActPaciente;
 							ModifyRegistry myRegistry = new ModifyRegistry();
 							myRegistry.Write("IACTPACIENTE", iPac.ToString());
-							string sArchivoWord = Application.StartupPath + "\\OftaWebCam.exe";
-							EjecutaArchivo(sArchivoWord, iActPaciente.ToString());
+							string sArchivoWebCam = Application.StartupPath + "\\OftaWebCam.exe";
+							EjecutaArchivo(sArchivoWebCam, iActPaciente.ToString());
 						}
 						else if (sOrden.ToUpper() == "ABREIMAGEN")
 						{
@@ -1242,8 +1242,8 @@ namespace OftaCon
 							iPac = iActPaciente;
 							ModifyRegistry myRegistry = new ModifyRegistry();
 							myRegistry.Write("IACTPACIENTE", iPac.ToString());
-							string sArchivoWord = Application.StartupPath + "\\oftalscan.exe";
-							EjecutaArchivo(sArchivoWord, iActPaciente.ToString());
+							string sArchivoScan = Application.StartupPath + "\\oftalscan.exe";
+							EjecutaArchivo(sArchivoScan, iActPaciente.ToString());
 						}
 						else if (sOrden.ToUpper() == "OFTASCANHA")
 						{
@@ -1254,8 +1254,8 @@ namespace OftaCon
 							myRegistry.Write("IACTPACIENTE", iPac.ToString());
 							myRegistry.Write("ITIPOIMA", iCdTipoImagen.ToString());
 
-							string sArchivoWord = Application.StartupPath + "\\oftalscan.exe";
-							EjecutaArchivo(sArchivoWord, iActPaciente.ToString());
+							string sArchivoScan = Application.StartupPath + "\\oftalscan.exe";
+							EjecutaArchivo(sArchivoScan, iActPaciente.ToString());
 						}
 					}
 				}
@@ -1875,22 +1875,22 @@ namespace OftaCon
 
 		public void ConectaCliente(string sLicense)
 		{
-			string sConnection = "YOUR_DB_PASSWORD";
+			string sPassUsuarios = "YOUR_DB_PASSWORD";
 
-			FirebirdSql.Data.FirebirdClient.FbConnection fConnection = new FirebirdSql.Data.FirebirdClient.FbConnection("User ID=sysdba;Password=" + sConnection + ";Database=" + System.Configuration.ConfigurationManager.AppSettings["BaseUsuarios"] + ";DataSource=users.clinic.example;Charset=NONE;");
+			FirebirdSql.Data.FirebirdClient.FbConnection fConnection = new FirebirdSql.Data.FirebirdClient.FbConnection("User ID=sysdba;Password=" + sPassUsuarios + ";Database=" + System.Configuration.ConfigurationManager.AppSettings["BaseUsuarios"] + ";DataSource=users.clinic.example;Charset=NONE;");
 			sLicense = sLicense.Trim();
 			try
 			{
 				fConnection.Open();
 
-				string sMensajes = "Select a.IMAGELINK,b.bd as BDCLIENTE,a.NOMUSU,a.PASUSU,a.SERVIDOR,b.SERVER as servIDORDB,b.PUERTO,a.GABINETE,b.PASSBD "
+				string sServidores = "Select a.IMAGELINK,b.bd as BDCLIENTE,a.NOMUSU,a.PASUSU,a.SERVIDOR,b.SERVER as servIDORDB,b.PUERTO,a.GABINETE,b.PASSBD "
 				+ " ,(select first 1 x.email from admins x where x.license=a.license) as EMAILUSER,a.MULTI,a.NOMRED,a.license "
 				+ " from belderix a "
 				+ " left join servidor b on a.cdservidor = b.cdservidor "
 				+ " Where ((coalesce(a.license,'')>'') and (a.license=@COD)) or ((coalesce(a.license2,'')>'') and (a.license2=@COD))"
 				+ " order by a.orden";
 
-				FirebirdSql.Data.FirebirdClient.FbCommand comando = new FirebirdSql.Data.FirebirdClient.FbCommand(sMensajes, fConnection);
+				FirebirdSql.Data.FirebirdClient.FbCommand comando = new FirebirdSql.Data.FirebirdClient.FbCommand(sServidores, fConnection);
 
 				comando.Parameters.Add("@COD", sLicense);
 
@@ -2015,16 +2015,16 @@ namespace OftaCon
 
 		public void CompruebaEXES()
 		{
-			string sConnection = "YOUR_DB_PASSWORD";
+			string sPassUsuarios = "YOUR_DB_PASSWORD";
 
-			FirebirdSql.Data.FirebirdClient.FbConnection fConnection = new FirebirdSql.Data.FirebirdClient.FbConnection("User ID=sysdba;Password=" + sConnection + ";Database=" + System.Configuration.ConfigurationManager.AppSettings["BaseUsuarios"] + ";DataSource=users.clinic.example;Charset=NONE;");
+			FirebirdSql.Data.FirebirdClient.FbConnection fConnection = new FirebirdSql.Data.FirebirdClient.FbConnection("User ID=sysdba;Password=" + sPassUsuarios + ";Database=" + System.Configuration.ConfigurationManager.AppSettings["BaseUsuarios"] + ";DataSource=users.clinic.example;Charset=NONE;");
 			try
 			{
 				fConnection.Open();
 
-				string sTipos = " Select a.CDDESCARGA,a.ARCHIVO,x.BINARY from PCDESCARGAS(@LICENSE) a left join descargas x on x.cddescarga=a.cddescarga ";
+				string sDescargas = " Select a.CDDESCARGA,a.ARCHIVO,x.BINARY from PCDESCARGAS(@LICENSE) a left join descargas x on x.cddescarga=a.cddescarga ";
 
-				FirebirdSql.Data.FirebirdClient.FbCommand Descargas = new FirebirdSql.Data.FirebirdClient.FbCommand(sTipos, fConnection);
+				FirebirdSql.Data.FirebirdClient.FbCommand Descargas = new FirebirdSql.Data.FirebirdClient.FbCommand(sDescargas, fConnection);
 				Descargas.Parameters.Add("@LICENSE", sLicenseUser);
 
 				FirebirdSql.Data.FirebirdClient.FbDataReader drDescargas = Descargas.ExecuteReader();
