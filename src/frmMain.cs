@@ -415,8 +415,6 @@ namespace OftaCon
 			{
 				if (FileUploadCompleted(e.FullPath))
 				{
-					string sArchivo = e.FullPath;
-
 					break;
 				}
 				else
@@ -540,15 +538,12 @@ namespace OftaCon
 						FirebirdSql.Data.FirebirdClient.FbParameter pARCHIVO = new FirebirdSql.Data.FirebirdClient.FbParameter("@Archivo", FirebirdSql.Data.FirebirdClient.FbDbType.Binary);
 						pARCHIVO.Value = ImageData;
 
-						int iContador = 0;
-						iContador = iCdDocuPaci;
-
-						if (iContador > 0)
+						if (iCdDocuPaci > 0)
 						{
 							FirebirdSql.Data.FirebirdClient.FbCommand Grabar = new FirebirdSql.Data.FirebirdClient.FbCommand("insert into docupaci (CDDOCTOR,CDDOCUPACI,CdCliente,documento,CdTipoPlan,comentario,NOMBREFICHERO) values (@CDDOCTOR,@CDDOCUPACI,@CdCliente,@Archivo,@CdTipoPlan,@NOMBREFICHERO,@NOMBREFICHERO)", fConnection);
 							Grabar.Parameters.Add("@CDDOCTOR", iCdDoctor);
 							Grabar.Parameters.Add("@CdTipoPlan", 6);
-							Grabar.Parameters.Add("@CDDOCUPACI", iContador);
+							Grabar.Parameters.Add("@CDDOCUPACI", iCdDocuPaci);
 							Grabar.Parameters.Add("@CdCliente", iActPaciente);
 							Grabar.Parameters.Add("@NOMBREFICHERO", Path.GetFileName(openFileDialog2.FileName));
 							Grabar.Parameters.Add(pARCHIVO);
