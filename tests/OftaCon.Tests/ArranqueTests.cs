@@ -26,9 +26,11 @@ namespace OftaCon.Tests
 				Assert.Null(new ModifyRegistry().Read("CODIGO"));
 				Assert.True(equipo.Visible);
 
+				// The registry is read once the program has read the code: Mono's registry may answer null to one of two
+				// threads that read a key at the same time.
 				equipo.Invoke(new MethodInvoker(() => { txtCodigo.Text = "1001"; btnAceptar.PerformClick(); }));
-				Assert.Equal("1001", new ModifyRegistry().Read("CODIGO"));
 				Programa.Espera(() => programa.Form.Text == "BeldeRix - Clinica Demo");
+				Assert.Equal("1001", new ModifyRegistry().Read("CODIGO"));
 			}
 		}
 
